@@ -27,6 +27,20 @@ namespace torneTec.VariablesManagementLibrary
         }
 
         /// <summary>
+        /// Configures the editor window.
+        /// </summary>
+        /// <param name="mainWindow">The main window.</param>
+        public void Configure( IXFMainWindow mainWindow )
+        {
+            // The editor host is docked into the wrapper control, which a control-bar tab of the
+            // main window holds.
+            this.mainWindow = mainWindow;
+            controlbars = mainWindow.Controlbars;
+            databaseEditorControlWrapper = new Panel();
+            controlbarTab = controlbars.AddTab( "VD Database Editor", databaseEditorControlWrapper );
+        }
+
+        /// <summary>
         /// Shows the view with the specified visibility.
         /// </summary>
         /// <param name="visible"><b>true</b> to show the view,
@@ -49,7 +63,10 @@ namespace torneTec.VariablesManagementLibrary
             else
             {
                 if( controlbarTab != null && controlbars != null )
+                {
+                    controlbars.DetachTabIdObserver( observerCookie );
                     observerCookie = 0;
+                }
 
                 // Hiding assumes an earlier Show(true), because databaseEditor is null before that
                 // and after a previous hide.
