@@ -230,6 +230,17 @@ namespace torneTec.VariablesManagementLibrary
         }
 
         /// <summary>
+        /// Gets the property descriptor collection, as a property grid asks for it.
+        /// </summary>
+        /// <param name="attributes">The attributes to filter by.</param>
+        /// <returns>The property descriptor collection.</returns>
+        public override PropertyDescriptorCollection GetProperties( Attribute[] attributes )
+        {
+            // The caller filters the rows by the attributes.
+            return GetProperties();
+        }
+
+        /// <summary>
         /// Gets the property owner.
         /// </summary>
         /// <param name="pd"></param>

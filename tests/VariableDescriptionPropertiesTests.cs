@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
 using System.Linq;
 using torneTec.Common.BasicVarDesc;
 using torneTec.ProjectExperimentInternalLib5;
@@ -8,7 +11,8 @@ using Xunit;
 namespace torneTec.VariablesManagementLibrary.Tests
 {
     /// <summary>
-    /// Job J1: the library as the host joins it, Init then SetVariableDescription.
+    /// Jobs J1 to J5: the library as the host joins it, Init, SetVariableDescription, then the grid's
+    /// TypeDescriptor.GetProperties.
     /// </summary>
     public class VariableDescriptionPropertiesTests
     {
@@ -39,6 +43,19 @@ namespace torneTec.VariablesManagementLibrary.Tests
             description.Information.MetaInformations.Add( new MetaInformation { ID = id, Name = name, Value = name + " value", Accessibility = accessibility, Visibility = visibility } );
         }
 
+        private static VariableDescriptionProperties Select( VariableDescription description, int flags )
+        {
+            VariableDescriptionProperties properties = new VariableDescriptionProperties();
+            properties.Init( new HostProperties { VariableDescriptionFileDate = "2026-12-01 10:00", VariableDescriptionFileType = "XML", VariableDescriptionFileCreatedBy = "Generator 2" } );
+            properties.SetVariableDescription( new DSNavigatorItem { Flags = flags, UserDataUnknown = description } );
+            return properties;
+        }
+
+        private static PropertyDescriptorCollection Rows( VariableDescriptionProperties properties )
+        {
+            return TypeDescriptor.GetProperties( properties, new Attribute[] { BrowsableAttribute.Yes } );
+        }
+
         [ Fact ]
         public void SelectingADescriptionKeepsTheItemAndCollectsItsUserMetaInformations()
         {
@@ -59,6 +76,94 @@ namespace torneTec.VariablesManagementLibrary.Tests
             properties.SetVariableDescription( "no navigator item" );
             Assert.Null( properties.GetVariableDescription() );
             Assert.Null( properties.VariableDescription );
+        }
+
+        [ Fact ]
+        public void TheGridListsTheLocalizedRowsOfTheDescription()
+        {
+            VariableDescriptionProperties properties = Select( NewDescription(), 0x10 );
+            PropertyDescriptorCollection rows = Rows( properties );
+
+            Assert.Equal( new[] { "EpromIdentifier", "EpromIdentifierAddress", "Key", "Project", "Revision", "VariableDescriptionFileCreatedBy", "VariableDescriptionFileDate", "VariableDescriptionFilePathName", "VariableDescriptionFileType" },
+                rows.Cast<PropertyDescriptor>().Select( row => row.Name ).OrderBy( name => name, StringComparer.Ordinal ) );
+            Assert.Equal( "/vd/first.xml", rows[ "VariableDescriptionFilePathName" ].GetValue( properties ) );
+            Assert.Equal( "2026-12-01 10:00", rows[ "VariableDescriptionFileDate" ].GetValue( properties ) );
+            Assert.Equal( "XML", rows[ "VariableDescriptionFileType" ].GetValue( properties ) );
+            Assert.Equal( "Generator 2", rows[ "VariableDescriptionFileCreatedBy" ].GetValue( properties ) );
+
+            PropertyDescriptor address = rows[ "EpromIdentifierAddress" ];
+            Assert.Equal( "EPROM", address.Category );
+            Assert.Equal( "EPROM identifier start address", address.DisplayName );
+            Assert.Equal( "Start address of the EPROM identifier.", address.Description );
+            Assert.Equal( "Properties", rows[ "VariableDescriptionFilePathName" ].Category );
+            Assert.Equal( "Variable description source", rows[ "VariableDescriptionFilePathName" ].DisplayName );
+            Assert.Equal( "Meta informations", rows[ "Revision" ].Category );
+        }
+
+        [ Fact ]
+        public void AnEpromValueTheDescriptionLacksDropsItsRow()
+        {
+            VariableDescriptionProperties properties = Select( new VariableDescription(), 0x10 );
+            PropertyDescriptorCollection rows = Rows( properties );
+
+            Assert.Null( rows[ "EpromIdentifier" ] );
+            Assert.Null( rows[ "EpromIdentifierAddress" ] );
+            Assert.Equal( "", rows[ "VariableDescriptionFilePathName" ].GetValue( properties ) );
+        }
+
+        [ Fact ]
+        public void EditedEpromValuesReachTheDescriptionAndRejectedOnesLeaveTheOldValue()
+        {
+            VariableDescription description = NewDescription();
+            VariableDescriptionProperties properties = Select( description, 0x10 );
+            PropertyDescriptorCollection rows = Rows( properties );
+
+            rows[ "EpromIdentifier" ].SetValue( properties, "EPK_4711" );
+            rows[ "EpromIdentifierAddress" ].SetValue( properties, "1F00" );
+            Assert.Equal( "EPK_4711", description.Information.EPROMIdentifierSafe );
+            Assert.Equal( "1F00", description.Information.EPROMIdentifierAddressSafe );
+
+            rows[ "EpromIdentifier" ].SetValue( properties, "" );
+            rows[ "EpromIdentifierAddress" ].SetValue( properties, "0xG0" );
+            Assert.Equal( "EPK_4711", rows[ "EpromIdentifier" ].GetValue( properties ) );
+            Assert.Equal( "1F00", rows[ "EpromIdentifierAddress" ].GetValue( properties ) );
+        }
+
+        [ Fact ]
+        public void MetaRowsAreReadAndWrittenAndLockedByEditabilityAndAccessibility()
+        {
+            VariableDescription description = NewDescription();
+            VariableDescriptionProperties properties = Select( description, 0x10 );
+            PropertyDescriptorCollection rows = Rows( properties );
+
+            Assert.Equal( "Revision value", rows[ "Revision" ].GetValue( properties ) );
+            rows[ "Revision" ].SetValue( properties, "B" );
+            Assert.Equal( "B", description.Information.MetaInformations[ 1 ].Value );
+            Assert.True( rows[ "Project" ].IsReadOnly );
+            Assert.False( rows[ "Revision" ].IsReadOnly );
+            Assert.False( rows[ "Key" ].IsReadOnly );
+
+            PropertyDescriptorCollection lockedRows = Rows( Select( NewDescription(), 0x0F ) );
+            Assert.True( lockedRows[ "Revision" ].IsReadOnly );
+            Assert.True( lockedRows[ "Key" ].IsReadOnly );
+        }
+
+        [ Fact ]
+        public void EachNotificationRaisesPropertyChangedWithItsPropertyName()
+        {
+            VariableDescriptionProperties properties = Select( NewDescription(), 0x10 );
+            List<string> changed = new List<string>();
+            properties.PropertyChanged += ( sender, e ) => changed.Add( e.PropertyName );
+            IVariableDescriptionNotify notify = properties;
+
+            notify.OnVariableDescriptionFilePathNameChanged();
+            notify.OnVariableDescriptionFileDateChanged();
+            notify.OnVariableDescriptionFileTypeChanged();
+            notify.OnVariableDescriptionFileCreatedByChanged();
+
+            Assert.Equal( new[] { "VariableDescriptionFilePathName", "VariableDescriptionFileDate", "VariableDescriptionFileType", "VariableDescriptionFileCreatedBy" }, changed );
+            foreach( string name in changed )
+                Assert.NotNull( Rows( properties )[ name ] );
         }
     }
 }
