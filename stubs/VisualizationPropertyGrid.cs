@@ -20,7 +20,6 @@ namespace torneTec.Visualization.PropertyGrid
         }
     }
 
-    [ AttributeUsage( AttributeTargets.All ) ]
     public class LocalizableCategoryAttribute : CategoryAttribute
     {
         private string resourceBaseName;
@@ -41,7 +40,6 @@ namespace torneTec.Visualization.PropertyGrid
         }
     }
 
-    [ AttributeUsage( AttributeTargets.All ) ]
     public class LocalizableDisplayNameAttribute : DisplayNameAttribute
     {
         private string resourceBaseName;
@@ -59,7 +57,6 @@ namespace torneTec.Visualization.PropertyGrid
         }
     }
 
-    [ AttributeUsage( AttributeTargets.All ) ]
     public class LocalizableDescriptionAttribute : DescriptionAttribute
     {
         private string resourceBaseName;
@@ -77,7 +74,6 @@ namespace torneTec.Visualization.PropertyGrid
         }
     }
 
-    [ AttributeUsage( AttributeTargets.All ) ]
     public class SortOrderAttribute : Attribute
     {
         public SortOrderAttribute( int order )
@@ -88,7 +84,6 @@ namespace torneTec.Visualization.PropertyGrid
         public int Order { get; private set; }
     }
 
-    [ AttributeUsage( AttributeTargets.All ) ]
     public class HelpIDAttribute : Attribute
     {
         public HelpIDAttribute( int id )
@@ -99,7 +94,6 @@ namespace torneTec.Visualization.PropertyGrid
         public int ID { get; private set; }
     }
 
-    [ AttributeUsage( AttributeTargets.All ) ]
     public class DependencyInvokeBindingAttribute : Attribute
     {
         public DependencyInvokeBindingAttribute( string propertyName, bool value )
