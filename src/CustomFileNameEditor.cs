@@ -36,7 +36,7 @@ namespace torneTec.VariablesManagementLibrary
         ///     for which files to search.
         ///   </para>
         /// </remarks>
-        [ DefaultValue( "Variable Description Files(*.*)|*.*" ) ]
+        [ DefaultValue( "Variable Description Files (*.*)|*.*" ) ]
         public string CustomFilter
         {
             get { return customFilter; }

@@ -10,8 +10,8 @@ namespace torneTec.VariablesManagementLibrary
     public class  VariableDescriptionPropertyDescriptor : PropertyDescriptor
     {
         /// <summary>
-        /// Kept as passed in. Only the name-based constructor also sets metaInformation, which
-        /// GetValue, SetValue and IsReadOnly rely on.
+        /// Kept as passed in. Each constructor also sets metaInformation from it, which GetValue,
+        /// SetValue and IsReadOnly rely on.
         /// </summary>
         private object metaInfo;
         private string metaInformationName;
@@ -25,6 +25,7 @@ namespace torneTec.VariablesManagementLibrary
         public VariableDescriptionPropertyDescriptor( MemberDescriptor member, Object metaInfo ) : base( member )
         {
             this.metaInfo = metaInfo;
+            metaInformation = metaInfo as MetaInformationItem;
         }
         
         /// <summary>
@@ -37,6 +38,7 @@ namespace torneTec.VariablesManagementLibrary
             : base( member, attributes )
         {
             this.metaInfo = metaInfo;
+            metaInformation = metaInfo as MetaInformationItem;
         }
 
         /// <summary>

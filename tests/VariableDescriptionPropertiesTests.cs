@@ -142,6 +142,9 @@ namespace torneTec.VariablesManagementLibrary.Tests
             Assert.True( rows[ "Project" ].IsReadOnly );
             Assert.False( rows[ "Revision" ].IsReadOnly );
             Assert.False( rows[ "Key" ].IsReadOnly );
+            MetaInformationItem revision = properties.GetMetaInformations()[ 1 ];
+            Assert.Equal( "B", new VariableDescriptionPropertyDescriptor( rows[ "Revision" ], revision ).GetValue( properties ) );
+            Assert.False( new VariableDescriptionPropertyDescriptor( rows[ "Revision" ], null, revision ).IsReadOnly );
 
             PropertyDescriptorCollection lockedRows = Rows( Select( NewDescription(), 0x0F ) );
             Assert.True( lockedRows[ "Revision" ].IsReadOnly );
