@@ -11,7 +11,7 @@ using Xunit;
 namespace torneTec.VariablesManagementLibrary.Tests
 {
     /// <summary>
-    /// Jobs J1 to J5: the library as the host joins it, Init, SetVariableDescription, then the grid's
+    /// The library as the host joins it: Init, SetVariableDescription, then the grid's
     /// TypeDescriptor.GetProperties.
     /// </summary>
     public class VariableDescriptionPropertiesTests

@@ -8,8 +8,7 @@ using Xunit;
 namespace torneTec.VariablesManagementLibrary.Tests
 {
     /// <summary>
-    /// Jobs J6 and J7: the file-name editor, and the VD database editor window in the stand-in main
-    /// window.
+    /// The file-name editor, and the VD database editor window in the stand-in main window.
     /// </summary>
     public class WindowTests
     {
