@@ -197,17 +197,16 @@ namespace torneTec.VariablesManagementLibrary
         {
             // Passing true skips this class's own descriptor, which prevents GetProperties from
             // recursing into itself.
-            PropertyDescriptorCollection propertyDescriptorCollection1 = TypeDescriptor.GetProperties( this, true );
-            PropertyDescriptorCollection propertyDescriptorCollection2 = new PropertyDescriptorCollection( null );
+            PropertyDescriptorCollection classProperties = TypeDescriptor.GetProperties( this, true );
+            PropertyDescriptorCollection gridProperties = new PropertyDescriptorCollection( null );
 
-            bool browsable = true;
-            foreach( PropertyDescriptor propertyDescriptor in propertyDescriptorCollection1 )
+            foreach( PropertyDescriptor propertyDescriptor in classProperties )
             {
                 // Properties whose value is null are left out. The string getters return an empty
                 // string when no description is set, so those rows stay; a null EPROM value hides
                 // its row.
                 if( propertyDescriptor.GetValue( this ) != null )
-                    propertyDescriptorCollection2.Add( propertyDescriptor );
+                    gridProperties.Add( propertyDescriptor );
             }
 
             // One attribute array is shared by every meta row. It places them in the meta
@@ -215,7 +214,7 @@ namespace torneTec.VariablesManagementLibrary
             Attribute[] attributes = new Attribute[]
             {
                 new LocalizableCategoryAttribute( "PropertyGridCategoryMetaInformation", "torneTec.VariablesManagementLibrary.Properties.Resources", "VariablesManagementLibrary", 50 ),
-                new BrowsableAttribute( browsable ),
+                new BrowsableAttribute( true ),
                 new DependencyInvokeBindingAttribute( "IsReadOnly", false )
             };
 
@@ -223,10 +222,10 @@ namespace torneTec.VariablesManagementLibrary
             {
                 // Each row is named by MetaInformationItem.Name, which may be a localized text
                 // rather than the raw meta name.
-                propertyDescriptorCollection2.Add( new VariableDescriptionPropertyDescriptor( info.Name, attributes, info ) );
+                gridProperties.Add( new VariableDescriptionPropertyDescriptor( info.Name, attributes, info ) );
             }
 
-            return propertyDescriptorCollection2;
+            return gridProperties;
         }
 
         /// <summary>
