@@ -43,7 +43,7 @@ namespace torneTec.VariablesManagementLibrary
             get
             {
                 // Falls back to the raw meta name when no resource entry matches the ID.
-                string metaInfo = metaInformation.Name;
+                string name = metaInformation.Name;
 
                 // List all properties of the class
                 foreach( PropertyInfo info in typeof( Resource ).GetProperties() )
@@ -61,12 +61,12 @@ namespace torneTec.VariablesManagementLibrary
                             // to "X". If several entries match, the last one wins.
                             searchString = searchString.Replace( "__UnmanagedID", "" );
                             value = typeof( Resource ).InvokeMember( searchString, BindingFlags.GetProperty, null, null, null );
-                            metaInfo = value.ToString();
+                            name = value.ToString();
                         }
                     }
                 }
 
-                return metaInfo;
+                return name;
             }
             set
             {

@@ -42,7 +42,7 @@ namespace torneTec.VariablesManagementLibrary
         }
 
         /// <summary>
-        /// Creates a new instance of the MetaPropertyDescriptor class based on the given name.
+        /// Creates a new instance of the <see cref="VariableDescriptionPropertyDescriptor"/> class based on the given name.
         /// </summary>
         /// <param name="name">The name of the member to create.</param>
         /// <param name="attributes">The attributes of the member.</param>
